@@ -1,0 +1,7 @@
+namespace Typhoon
+{
+    public partial class _default
+    {
+        protected global::Typhoon.include.pageHeader pageHeader;
+    }
+}

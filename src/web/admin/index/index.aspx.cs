@@ -1,0 +1,21 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+
+namespace Typhoon.web.admin.index
+{
+    public partial class index : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (HttpContext.Current.Request.Url.Port != 82 && HttpContext.Current.Request.Url.Port != 8086 && HttpContext.Current.Request.Url.ToString().IndexOf("localhost") == -1)
+            {
+                Response.Clear();
+                Response.Write("禁止访问！");
+                Response.End();
+            }
+        }
+    }
+}

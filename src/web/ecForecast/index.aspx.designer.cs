@@ -1,0 +1,7 @@
+namespace Typhoon.web.ecForecast
+{
+    public partial class index
+    {
+        protected global::Typhoon.include.pageHeader pageHeader;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Typhoon.web
+{
+    public partial class lightning
+    {
+        protected global::Typhoon.include.pageHeader pageHeader;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Typhoon.web.nowcast
+{
+    public partial class index
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="wikidocument.asmx.cs" Class="Taifeng.backService.wikidocument" %>

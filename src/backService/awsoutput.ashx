@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="awsoutput.ashx.cs" Class="Typhoon.backService.awsoutput" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="excelReport.ashx.cs" Class="Typhoon.backService.excelReport" %>

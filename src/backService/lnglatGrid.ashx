@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="lnglatGrid.ashx.cs" Class="Typhoon.backService.lnglatGrid" %>

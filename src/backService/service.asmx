@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="service.asmx.cs" Class="Typhoon.backService.service" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="tyDisasterDocument.asmx.cs" Class="Typhoon.backService.tyDisasterDocument" %>

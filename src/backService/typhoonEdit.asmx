@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="typhoonEdit.asmx.cs" Class="Typhoon.backService.typhoonEdit" %>

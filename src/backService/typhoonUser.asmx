@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="typhoonUser.asmx.cs" Class="Typhoon.backService.typhoonUser" %>

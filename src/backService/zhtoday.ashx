@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="zhtoday.ashx.cs" Class="Typhoon.backService.zhtoday" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="zhuhaiBound.ashx.cs" Class="Typhoon.backService.zhuhaiBound" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="zhuhaoBound.ashx.cs" Class="Typhoon.backService.zhuhaoBound" %>

@@ -1,0 +1,6 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="index.aspx.cs" Inherits="Typhoon.web.typhoonSignal.index" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>台风预警</title></head>
+<body><form id="form1" runat="server"><uc:pageHeader ID="pageHeader" runat="server" /></form></body>
+</html>

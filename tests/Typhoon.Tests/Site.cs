@@ -1,7 +1,12 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
 
 namespace Typhoon.Tests
 {
@@ -31,6 +36,19 @@ namespace Typhoon.Tests
         public static JToken Service(string method, object args = null)
         {
             return Call("/backService/service.asmx", method, args);
+        }
+
+        /// <summary>Downloads an .xls and returns its first sheet's rows as text.</summary>
+        public static List<string[]> Excel(string url)
+        {
+            using (WebClient wc = Client())
+            {
+                ISheet sheet = new HSSFWorkbook(new MemoryStream(wc.DownloadData(Root + url))).GetSheetAt(0);
+                var rows = new List<string[]>();
+                for (int r = 0; r <= sheet.LastRowNum; r++)
+                    rows.Add(sheet.GetRow(r).Cells.Select(c => c.ToString()).ToArray());
+                return rows;
+            }
         }
 
         public static string GetString(string url)

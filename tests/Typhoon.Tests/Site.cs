@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -36,6 +37,12 @@ namespace Typhoon.Tests
         public static JToken Service(string method, object args = null)
         {
             return Call("/backService/service.asmx", method, args);
+        }
+
+        /// <summary>Reads an ASMX date ("\/Date(ms)\/") as local time.</summary>
+        public static DateTime Date(JToken t)
+        {
+            return JsonConvert.DeserializeObject<DateTime>(JsonConvert.SerializeObject((string)t)).ToLocalTime();
         }
 
         /// <summary>Downloads an .xls and returns its first sheet's rows as text.</summary>

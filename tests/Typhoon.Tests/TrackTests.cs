@@ -34,7 +34,7 @@ namespace Typhoon.Tests
             JToken first = current.First(t => (int)t["TCIDX"] == 9001);
             Assert.Equal(35, (double)first["WINDSPEED"]);
             Assert.Equal("TY", (string)first["TCLEVEL"]);
-            Assert.Equal(new DateTime(2026, 8, 3), JsonConvert.DeserializeObject<DateTime>("\"" + (string)first["EndTime"] + "\"").ToLocalTime());
+            Assert.Equal(new DateTime(2026, 8, 3), Site.Date(first["EndTime"]));
         }
 
         [Fact]

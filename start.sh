@@ -15,10 +15,14 @@ if ! su postgres -c "psql -tAc \"SELECT 1 FROM pg_database WHERE datname='typhoo
   PGPASSWORD=typhoon psql -h 127.0.0.1 -U typhoon -d typhoon -q -f db/schema.sql
 fi
 dotnet build src/Typhoon.csproj -nologo -v q
+dotnet build stubs/Feeds/Feeds.csproj -nologo -v q
 mkdir -p logs/tmp
 nginx -p "$ROOT" -c conf/nginx.conf -s stop 2>/dev/null || true
 pkill -f fastcgi-mono-server4 || true
+pkill -f Feeds.exe || true
 sleep 1
+# 外部服务的替身（产品、信号、短信），见 stubs/Feeds
+nohup mono stubs/Feeds/bin/Feeds.exe stubs/Feeds/data http://127.0.0.1:8091/ > logs/feeds.log 2>&1 &
 MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 > logs/fastcgi.log 2>&1 &
 nginx -p "$ROOT" -c conf/nginx.conf
 for i in $(seq 1 90); do

@@ -25,9 +25,9 @@ namespace Typhoon.backService
                 System.Net.WebClient wc = new System.Net.WebClient();
                 wc.Encoding = System.Text.Encoding.UTF8;
                 string[] retWork = new string[]{
-                    wc.DownloadString("http://10.152.232.80:8080/form/product/refine/last?flowId=154"),
-                    wc.DownloadString("http://10.152.232.80:8080/form/product/refine/last?flowId=156"),
-                    wc.DownloadString("http://10.152.232.80:8080/form/product/refine/last?flowId=226"),
+                    wc.DownloadString(System.Configuration.ConfigurationManager.AppSettings["ProductServer"] + "/form/product/refine/last?flowId=154"),
+                    wc.DownloadString(System.Configuration.ConfigurationManager.AppSettings["ProductServer"] + "/form/product/refine/last?flowId=156"),
+                    wc.DownloadString(System.Configuration.ConfigurationManager.AppSettings["ProductServer"] + "/form/product/refine/last?flowId=226"),
                 }; DateTime[] dt = new DateTime[3];
                 Regex reg = new Regex(@"<publishTime>([^<]*)</publishTime>");
                 var matches = reg.Match(retWork[0]);

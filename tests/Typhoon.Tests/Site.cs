@@ -39,6 +39,12 @@ namespace Typhoon.Tests
             return Call("/backService/service.asmx", method, args);
         }
 
+        /// <summary>A path in this repository (the tests run from tests/Typhoon.Tests/bin/Debug/net48/).</summary>
+        public static string Repo(string path)
+        {
+            return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../..", path));
+        }
+
         /// <summary>Reads an ASMX date ("\/Date(ms)\/") as local time.</summary>
         public static DateTime Date(JToken t)
         {

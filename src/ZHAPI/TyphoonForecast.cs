@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Newtonsoft.Json;
 using Oracle.ManagedDataAccess.Client;
 using ZHAPI.DATATABLE;
 using ZHAPI.Model;
@@ -116,9 +117,26 @@ namespace ZHAPI
                 .Select(g => new ECForecatValue { ISSUEDATE = g.Key, POINTS = g.ToArray() }).ToArray();
         }
 
+        /// <summary>
+        /// 预报员发布预报：forcastJson 为 {FORECASTHOUR, LONGITUDE, LATITUDE, WIND, AIRPRESSURE} 列表，
+        /// 以用户名为 ISSUETYPE 替换该台风该次发布
+        /// </summary>
         public static string PublicTyphoonForcastInfoList(string user, string passwd, string tcno, DateTime issuedate, string forcastJson)
         {
-            throw new NotImplementedException();
+            string login = UserLogin.TaifengLogin(user, passwd);
+            if (login != "OK") return login;
+            T_TYPHOON typhoon = T_TYPHOON.Tunnel.getModel("TCNO=:tcno", new OracleParameter(":tcno", tcno));
+            if (typhoon == null) return "台风编号不存在";
+            T_TYFORECAST.Tunnel.Delete("TCIDX=:tcidx AND ISSUETYPE=:type AND ISSUEDATE=:issuedate", null,
+                new OracleParameter(":tcidx", typhoon.TCIDX), new OracleParameter(":type", user), new OracleParameter(":issuedate", issuedate));
+            foreach (T_TYFORECAST point in JsonConvert.DeserializeObject<List<T_TYFORECAST>>(forcastJson))
+            {
+                point.TCIDX = typhoon.TCIDX;
+                point.ISSUETYPE = user;
+                point.ISSUEDATE = issuedate;
+                T_TYFORECAST.Tunnel.Add(point);
+            }
+            return "OK";
         }
     }
 }

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using DAL;
 using Oracle.ManagedDataAccess.Client;
 using ZHAPI.DATATABLE;
-using ZHAPI.Model;
 
 namespace ZHAPI
 {
@@ -15,17 +12,25 @@ namespace ZHAPI
     {
         public static bool SaveTyphoonDisasterDocument(int tcidx, string docorigin, DateTime disas_start, DateTime disas_end, string title, string docContent, string disastertype, string disasterlocal)
         {
-            throw new NotImplementedException();
+            return T_TYDISASTERDOCUMENT.Tunnel.Add(new T_TYDISASTERDOCUMENT
+            {
+                KEYID = Guid.NewGuid().ToString(), TCIDX = tcidx, DOCUMENT_ORIGIN = docorigin, DISASTER_START = disas_start, DISASTER_END = disas_end,
+                DOCUMENT_TITLE = title, DOCUMENT_CONTENT = docContent, DISASTER_TYPE = disastertype, DISASTER_LOCAL = disasterlocal
+            });
         }
 
+        /// <summary>
+        /// filter 为 0 时取全部，否则取灾情开始于该年的，由新到旧
+        /// </summary>
         public static List<T_TYDISASTERDOCUMENT> GetDisasterDocument(int filter)
         {
-            throw new NotImplementedException();
+            return T_TYDISASTERDOCUMENT.Tunnel.getList(filter == 0 ? null : "extract(year from DISASTER_START)=:year", "*",
+                new[] { new OracleParameter(":year", filter) }, "DISASTER_START DESC");
         }
 
         public static List<T_TYDISASTERDOCUMENT> GetTyphoonDisasterDoc(int tcidx)
         {
-            throw new NotImplementedException();
+            return T_TYDISASTERDOCUMENT.Tunnel.getList("TCIDX=:tcidx", "*", new[] { new OracleParameter(":tcidx", tcidx) }, "DISASTER_START DESC");
         }
     }
 }

@@ -1,10 +1,5 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
-using DAL;
-using Oracle.ManagedDataAccess.Client;
 using ZHAPI.DATATABLE;
-using ZHAPI.Model;
 
 namespace ZHAPI.Typhoon
 {
@@ -15,7 +10,7 @@ namespace ZHAPI.Typhoon
     {
         public List<T_SWCM_TYPHOON_EFFECT> getAllTyphoonEffect()
         {
-            throw new NotImplementedException();
+            return T_SWCM_TYPHOON_EFFECT.Tunnel.getList(null, "*", null, "EFFECTDATE DESC");
         }
     }
 }

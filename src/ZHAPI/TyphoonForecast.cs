@@ -65,7 +65,8 @@ namespace ZHAPI
         public static SerializableDictionary<string, List<ECEPPoint>> GetInitModelForecast(int tcidx)
         {
             var all = GetECEPPoints(tcidx);
-            return ByKey(all.Where(p => p.ISSUEDATE == all.Where(q => q.MODEL == p.MODEL).Max(q => q.ISSUEDATE)), p => p.MODEL);
+            var latest = all.GroupBy(p => p.MODEL).ToDictionary(g => g.Key, g => g.Max(p => p.ISSUEDATE));
+            return ByKey(all.Where(p => p.ISSUEDATE == latest[p.MODEL]), p => p.MODEL);
         }
 
         /// <summary>

@@ -22,6 +22,8 @@ namespace Typhoon.backService
             context.Response.ContentType = "image/png";
             minLnglat = new double[] { double.Parse(context.Request.QueryString["minLng"]), double.Parse(context.Request.QueryString["minLat"]) };
             maxLnglat = new double[] { double.Parse(context.Request.QueryString["maxLng"]), double.Parse(context.Request.QueryString["maxLat"]) };
+            if (maxLnglat[0] < 0 && minLnglat[0] < 0)
+                minLnglat[0] = 360 + minLnglat[0];
             if (maxLnglat[0] < 0)
                 maxLnglat[0] = 360 + maxLnglat[0];
             pngWidth = int.Parse(context.Request.QueryString["pngWidth"]);
@@ -60,7 +62,7 @@ namespace Typhoon.backService
             int x = Coordinate.Longitude2screentX(lng, minLnglat[0], maxLnglat[0], pngWidth);
             g.DrawLine(gpen, x, 0, x, pngHeight);
             if (lng == 180)
-                wenzi = "0°";
+                wenzi = "180°";
             else if (lng < 180)
                 wenzi = lng.ToString("f1") + "°E";
             else
@@ -112,6 +114,7 @@ namespace Typhoon.backService
             using (MemoryStream ms = new MemoryStream())
             {
                 img.Save(ms, ImageFormat.Png);
+                f.Dispose(); gpen.Dispose(); g.Dispose(); img.Dispose();
                 HttpContext.Current.Response.OutputStream.Write(ms.GetBuffer(), 0, (int)ms.Length);
                 HttpContext.Current.Response.End();
             }
@@ -120,7 +123,7 @@ namespace Typhoon.backService
         {
             get
             {
-                return true;
+                return false;
             }
         }
     }

@@ -341,18 +341,18 @@ namespace Typhoon.backService
         [WebMethod]
         public Dictionary<string, int> GetDefaultPageView(DateTime start, DateTime end)
         {
-            using (var odr = OracleHelper.ExecuteReader("select extract(day from creatime),count(1)  from pageview where creatime>:startt and creatime<:endt and filepath='/default.aspx' group by extract(day from creatime)", PageView.Tunnel.connString,
+            using (var odr = OracleHelper.ExecuteReader("select to_char(creatime,'YYYY-MM-DD'),count(1)  from pageview where creatime>:startt and creatime<:endt and filepath='/default.aspx' group by to_char(creatime,'YYYY-MM-DD')", PageView.Tunnel.connString,
                         new OracleParameter(":startt", OracleDbType.Date, start, System.Data.ParameterDirection.Input), new OracleParameter(":endt", OracleDbType.Date, end, System.Data.ParameterDirection.Input)))
             {
                 Dictionary<string, int> data = new Dictionary<string, int>();
-                Dictionary<int, int> dict = new Dictionary<int, int>();
+                Dictionary<string, int> dict = new Dictionary<string, int>();
                 while (odr.Read())
                 {
-                    dict.Add((int)((decimal)odr[0]), (int)((decimal)odr[1]));
+                    dict.Add((string)odr[0], (int)((decimal)odr[1]));
                 }
                 for (DateTime sd = start; sd <= end; sd = sd.AddDays(1))
                 {
-                    data.Add(sd.ToString("MM-dd"), dict.ContainsKey(sd.Day) ? dict[sd.Day] : 0);
+                    data.Add(sd.ToString("MM-dd"), dict.ContainsKey(sd.ToString("yyyy-MM-dd")) ? dict[sd.ToString("yyyy-MM-dd")] : 0);
                 }
                 return data;
             }

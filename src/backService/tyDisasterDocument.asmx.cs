@@ -20,9 +20,10 @@ namespace Typhoon.backService
     public class tyDisasterDocument : System.Web.Services.WebService
     {
         [WebMethod]
-        public bool NewTyphoonDisasterDocument(int tcidx, string docorigin, DateTime disas_start, DateTime disas_end, string title, string docContent, string disastertype,
+        public bool NewTyphoonDisasterDocument(string[] passport, int tcidx, string docorigin, DateTime disas_start, DateTime disas_end, string title, string docContent, string disastertype,
             string disasterlocal)
         {
+            if (UserLogin.TaifengLogin(passport[0], passport[1]) != "OK") return false;
             return ZHAPI.TYDisasterDocument.SaveTyphoonDisasterDocument(tcidx, docorigin, disas_start, disas_end, title, docContent, disastertype, disasterlocal);
         }
         [WebMethod]
@@ -33,9 +34,10 @@ namespace Typhoon.backService
             return res;
         }
         [WebMethod]
-        public bool SaveTyphoonDisasterDocument(string keyId, string docorigin, DateTime disas_start, DateTime disas_end, string title, string docContent,
+        public bool SaveTyphoonDisasterDocument(string[] passport, string keyId, string docorigin, DateTime disas_start, DateTime disas_end, string title, string docContent,
             string disastertype, string disasterlocal)
         {
+            if (UserLogin.TaifengLogin(passport[0], passport[1]) != "OK") return false;
             var res = T_TYDISASTERDOCUMENT.Tunnel.getModel("KEYID=:keyId",
                 new OracleParameter(":keyId", keyId));
             if (res != null)
@@ -53,8 +55,9 @@ namespace Typhoon.backService
         }
 
         [WebMethod]
-        public bool RemoveDocumentFromDB(string keyId)
+        public bool RemoveDocumentFromDB(string[] passport, string keyId)
         {
+            if (UserLogin.TaifengLogin(passport[0], passport[1]) != "OK") return false;
             var res = T_TYDISASTERDOCUMENT.Tunnel.getModel("KEYID=:keyId",
                 new OracleParameter(":keyId", keyId));
             return res != null && T_TYDISASTERDOCUMENT.Tunnel.Delete(res) == 1;
@@ -85,7 +88,7 @@ namespace Typhoon.backService
                 while (reader.Read())
                 {
                     var index = (int)(decimal)reader[0];
-                    if (tcidx.Contains(index))
+                    if (tcidx.Contains(index) && !tcidxs.Contains(index))
                     {
                         tcidxs.Add(index);
                     }

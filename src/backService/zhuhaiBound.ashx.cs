@@ -25,6 +25,8 @@ namespace Typhoon.backService
             context.Response.ContentType = "image/png";
             this.minLnglat = new double[] { double.Parse(context.Request.QueryString["minLng"]), double.Parse(context.Request.QueryString["minLat"]) };
             this.maxLnglat = new double[] { double.Parse(context.Request.QueryString["maxLng"]), double.Parse(context.Request.QueryString["maxLat"]) };
+            if (this.maxLnglat[0] < 0 && this.minLnglat[0] < 0)
+            { this.minLnglat[0] = 360 + this.minLnglat[0]; }
             if (this.maxLnglat[0] < 0)
             { this.maxLnglat[0] = 360 + this.maxLnglat[0]; }
             this.pngWidth = int.Parse(context.Request.QueryString["pngWidth"]);
@@ -82,6 +84,7 @@ namespace Typhoon.backService
             using (MemoryStream ms = new MemoryStream())
             {
                 bitmap.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                blPen.Dispose(); graphic.Dispose(); bitmap.Dispose();
                 HttpContext.Current.Response.OutputStream.Write(ms.GetBuffer(), 0, (int)ms.Length);
                 HttpContext.Current.Response.End();
             }

@@ -11,6 +11,7 @@ namespace Typhoon.Tests
     public class RecordTests
     {
         const string Docs = "/backService/tyDisasterDocument.asmx";
+        static readonly string[] Passport = { "forecaster", "pw" }, Wrong = { "forecaster", "wrong" };
 
         static JArray DocList(string method, object args)
         {
@@ -21,17 +22,21 @@ namespace Typhoon.Tests
         public void DisasterDocuments()
         {
             string title = "灾情 " + Guid.NewGuid();
-            Assert.True((bool)Site.Call(Docs, "NewTyphoonDisasterDocument", new { tcidx = 9001, docorigin = "气象局", disas_start = "2026-08-02T00:00:00", disas_end = "2026-08-03T00:00:00", title, docContent = "内容", disastertype = "风灾", disasterlocal = "香洲" }));
+            Assert.False((bool)Site.Call(Docs, "NewTyphoonDisasterDocument", new { passport = Wrong, tcidx = 9001 }));
+            Assert.True((bool)Site.Call(Docs, "NewTyphoonDisasterDocument", new { passport = Passport, tcidx = 9001, docorigin = "气象局", disas_start = "2026-08-02T00:00:00", disas_end = "2026-08-03T00:00:00", title, docContent = "内容", disastertype = "风灾", disasterlocal = "香洲" }));
             string key = (string)DocList("GetTyphoonDisasterDoc", new { tcidx = 9001 }).Single(d => (string)d["DOCUMENT_TITLE"] == title)["KEYID"];
             Assert.Contains(DocList("GetDisasterDocument", new { filter = 0 }), d => (string)d["KEYID"] == key);
             Assert.Contains(DocList("GetDisasterDocument", new { filter = 2026 }), d => (string)d["KEYID"] == key);
             Assert.DoesNotContain(DocList("GetDisasterDocument", new { filter = 2025 }), d => (string)d["KEYID"] == key);
             Assert.Contains(Site.Service("GetDisasterDocument", new { filter = 2026 }), d => (string)d["KEYID"] == key);
-            Assert.True((bool)Site.Call(Docs, "SaveTyphoonDisasterDocument", new { keyId = key, docorigin = "水务局", disas_start = "2026-08-02T00:00:00", disas_end = "2026-08-04T00:00:00", title, docContent = "新内容", disastertype = "水灾", disasterlocal = "斗门" }));
+            Func<string[], string, bool> save = (passport, content) => (bool)Site.Call(Docs, "SaveTyphoonDisasterDocument", new { passport, keyId = key, docorigin = "水务局", disas_start = "2026-08-02T00:00:00", disas_end = "2026-08-04T00:00:00", title, docContent = content, disastertype = "水灾", disasterlocal = "斗门" });
+            Assert.True(save(Passport, "新内容"));
+            Assert.False(save(Wrong, "改写"));
             Assert.Equal("新内容", (string)Site.Call(Docs, "GetTyphoonDisasterDocument", new { keyId = key })["DOCUMENT_CONTENT"]);
             Assert.Equal(new[] { 9001 }, Site.Call(Docs, "CheckTyphoonHasDoc", new { tcidx = new[] { 9001, 9002 } }).Select(t => (int)t));
-            Assert.True((bool)Site.Call(Docs, "RemoveDocumentFromDB", new { keyId = key }));
-            Assert.False((bool)Site.Call(Docs, "RemoveDocumentFromDB", new { keyId = key }));
+            Assert.False((bool)Site.Call(Docs, "RemoveDocumentFromDB", new { passport = Wrong, keyId = key }));
+            Assert.True((bool)Site.Call(Docs, "RemoveDocumentFromDB", new { passport = Passport, keyId = key }));
+            Assert.False((bool)Site.Call(Docs, "RemoveDocumentFromDB", new { passport = Passport, keyId = key }));
         }
 
         [Fact]
@@ -78,6 +83,8 @@ namespace Typhoon.Tests
             JToken after = views();
             Assert.Equal(before + 1, (int)after[DateTime.Today.ToString("MM-dd")]);
             Assert.Equal(0, (int)after[DateTime.Today.AddDays(1).ToString("MM-dd")]);
+            DateTime monthAgo = DateTime.Today.AddMonths(-1);
+            Assert.Equal(0, (int)Site.Service("GetDefaultPageView", new { start = monthAgo.ToString("yyyy-MM-dd"), end })[monthAgo.ToString("MM-dd")]);
             string[] urls = Site.Service("GetUrlListTbody", new { start = today, end }).Select(u => (string)u).ToArray();
             Assert.True(int.Parse(urls[Array.IndexOf(urls, "/web/scene/index.aspx") + 1]) >= 1);
             Assert.True(int.Parse(urls[Array.IndexOf(urls, "/default.aspx") + 1]) > before);

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -72,6 +73,7 @@ namespace Typhoon.Tests
         public void AdminPagesOnlyOnLocalhost(string path)
         {
             Assert.Equal("禁止访问！", Site.GetString("http://127.0.0.1:8080" + path));
+            Assert.Equal("禁止访问！", Site.GetString("http://127.0.0.1:8080" + path + "?localhost"));
             Assert.Contains("<form", Site.GetString(path));
         }
 
@@ -101,6 +103,25 @@ namespace Typhoon.Tests
             Assert.True(Drawn(over) > 100);
             if (handler != "lnglatGrid")
                 Assert.Equal(0, Drawn(Png(handler, "minLng=120&minLat=30&maxLng=121&maxLat=31")));
+        }
+
+        [Theory]
+        [InlineData("lnglatGrid")]
+        [InlineData("zhuhaiBound")]
+        [InlineData("zhuhaoBound")]
+        public void WesternViewsDrawAsTheirEasternLongitudes(string handler)
+        {
+            Func<string, byte[]> png = box => Site.Client().DownloadData(Site.Root + "/backService/" + handler + ".ashx?" + box + "&minLat=21.5&maxLat=22.8&pngWidth=200&pngHeight=150&interval=50");
+            Assert.Equal(png("minLng=230&maxLng=350"), png("minLng=-130&maxLng=-10"));
+        }
+
+        [Fact]
+        public void BoundsDrawTheirOwnLines()
+        {
+            const string southEast = "minLng=113.7&minLat=21.6&maxLng=114.2&maxLat=21.85";
+            Png("zhuhaiBound", southEast);
+            Assert.True(Drawn(Png("zhuhaoBound", southEast)) > 0);
+            Assert.Equal(0, Drawn(Png("zhuhaiBound", southEast)));
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Typhoon.web.admin
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Request.Url.Port != 82 && HttpContext.Current.Request.Url.Port != 8086 && HttpContext.Current.Request.Url.ToString().IndexOf("localhost") == -1)
+            if (HttpContext.Current.Request.Url.Port != 82 && HttpContext.Current.Request.Url.Port != 8086 && (HttpContext.Current.Request.Url.Host != "localhost" || !HttpContext.Current.Request.IsLocal))
             {
                 Response.Clear();
                 Response.Write("禁止访问！");

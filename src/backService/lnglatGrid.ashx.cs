@@ -94,7 +94,7 @@ namespace Typhoon.backService
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
             Pen gpen = new Pen(Color.Gray, 1);
             gpen.DashPattern = new float[] { 5, 5, 5, 5 };
-            Font f = new Font("Airal", 10);
+            Font f = new Font("Arial", 10);
             for (double lat = 22.53994; lat < maxLnglat[1]; lat += lat_interval)
             {
                 drawLatLine(g, gpen, f, lat);

@@ -35,11 +35,11 @@ namespace Typhoon.backService
 
             List<OBTVAL> vals = new List<OBTVAL>();
 
-            List<T_OBTCODE_ZH> thorbMaps = T_OBTCODE_ZH.Tunnel.getList();
+            List<T_OBTCODE_ZH> obtMaps = T_OBTCODE_ZH.Tunnel.getList();
 
             foreach (T_LOCALOBTMIND v in T_LOCALOBTMIND.Tunnel.getList("ddatetime=:ddatetime", "*", new OracleParameter(":ddatetime", OracleDbType.Date, ISSUED, ParameterDirection.Input)))
             {
-                T_OBTCODE_ZH map = thorbMaps.FirstOrDefault(o => o.OBTID == v.OBTID);
+                T_OBTCODE_ZH map = obtMaps.FirstOrDefault(o => o.OBTID == v.OBTID);
                 if (map == null)
                     continue;
 
